@@ -14,7 +14,7 @@ public class HeiMovement : MonoBehaviour
 
     public float speed;
     /// <summary>
-    /// Facing sprites in the order up, down, left, right.
+    /// Facing sprites in the order up, down (also called front), left, right.
     /// </summary>
     public Sprite[] heiSprites;
     /// <summary>
@@ -105,6 +105,7 @@ public class HeiMovement : MonoBehaviour
                 heiSprite.sprite = heiSprites[0];
                 break;
             case "down":
+            case "front":
                 heiSprite.sprite = heiSprites[1];
                 break;
             case "left":
