@@ -102,9 +102,9 @@ public class BarManager : MonoBehaviour
     /// chip locations below follow the same rule. ClickedSquare uses these to decide which cell
     /// also needs its digit sprites redrawn.
     /// </summary>
-    private int locationMoney;
-    private int locationGold;
-    private int locationFichas;
+    private int locationMoney = -1;
+    private int locationGold = -1;
+    private int locationFichas = -1;
 
     private GameObject heiEstirat;
 
@@ -2786,11 +2786,10 @@ public class BarManager : MonoBehaviour
             }
             else //Another object has been clicked
             {
-                // Puts the previous selection back to its normal sprite before a new selection is
-                // highlighted. The digits are restored here only when the newly clicked cell is a
-                // stack cell.
+                // Puts the previous selection back to its normal sprite, digits included, before a
+                // new selection is highlighted.
                 squareObjectSprite[squareClicked].sprite = objectSpritesList.objectCaught[objects[squareClicked]];
-                if (squareNumber == locationMoney)
+                if (squareClicked == locationMoney)
                 {
                     squareObjectSprite2[locationMoney].sprite = objectSpritesList.objectCaught[9 + (moneyCounter % 10)];
                     if ((moneyCounter / 10) != 0)
@@ -2803,7 +2802,7 @@ public class BarManager : MonoBehaviour
 
                     }
                 }
-                else if (squareNumber == locationGold)
+                else if (squareClicked == locationGold)
                 {
                     squareObjectSprite2[locationGold].sprite = objectSpritesList.objectCaught[9 + (goldCounter % 10)];
                     if ((goldCounter / 10) != 0)
@@ -2815,7 +2814,7 @@ public class BarManager : MonoBehaviour
                         squareObjectSprite3[locationGold].sprite = null;
                     }
                 }
-                else if (squareNumber == locationFichas)
+                else if (squareClicked == locationFichas)
                 {
                     squareObjectSprite2[locationFichas].sprite = objectSpritesList.objectCaught[9 + (fichasCounter % 10)];
                     if ((fichasCounter / 10) != 0)
