@@ -173,10 +173,10 @@ public class NewPosition : MonoBehaviour
         else if (waitEnding && itsTime)
         {
             timerEnding.UpdateTimer();
-            // EndAnimation is called on every frame once the timer has ended, since itsTime is not
-            // cleared here.
+            // EndAnimation is called once: itsTime is cleared when the timer has ended.
             if (timerEnding.end)
             {
+                itsTime = false;
                 switch (HeiManager.levelName)
                 {
                     case "Mar":
