@@ -64,6 +64,7 @@ public static class Program
                 break;
             case "add":
                 Add(target, words[2], words.Skip(3).ToArray());
+                Host.Frame();
                 break;
             case "show":
                 Show(target, "");

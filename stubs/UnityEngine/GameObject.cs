@@ -56,7 +56,11 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (activeSelf == value || destroyed)
+            if (destroyed)
+            {
+                throw new MissingReferenceException("The object " + name + " has been destroyed.");
+            }
+            if (activeSelf == value)
             {
                 return;
             }
@@ -112,6 +116,16 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Host.SceneObjects().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
+        }
+    }
+
+    /// <summary>
+    /// As in Unity, a destroyed object can't be used.
+    /// </summary>
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 }
