@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
         HeiManager.audioOff = false;
         HeiManager.imageNum = 0;
         Application.systemLanguage = SystemLanguage.English;
+        CodeCasino.codeDone = false;
     }
 
     /// <summary>
@@ -57,6 +58,14 @@ public abstract class GameTest : IDisposable
             }
             Program.Command(command);
         }
+    }
+
+    /// <summary>
+    /// A pickup or a target at path, as its prefab would hold it, and Hei inside its trigger.
+    /// </summary>
+    protected static void Reach(string path, string type, string fields)
+    {
+        Do("add " + path + " " + type + " " + fields, "add " + path + "/0 " + type + "Trigger", "enter " + path + "/0");
     }
 
     protected static GameObject Find(string path)
