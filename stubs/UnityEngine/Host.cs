@@ -85,6 +85,15 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            Frame(null);
+        }
+
+        /// <summary>
+        /// As in Unity: Start for the scripts new to the frame, then the host's events (triggers,
+        /// mouse), then Update, then what was destroyed and the scene asked for.
+        /// </summary>
+        static void Frame(Action events)
+        {
             Time.deltaTime = frameSeconds * Time.timeScale;
             List<MonoBehaviour> scripts = SceneObjects().Where(go => go.activeInHierarchy)
                 .SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
@@ -96,6 +105,7 @@ namespace UnityEngine
                     Send(script, "Start");
                 }
             }
+            events?.Invoke();
             foreach (MonoBehaviour script in scripts)
             {
                 if (script.started && Running(script))
@@ -133,12 +143,14 @@ namespace UnityEngine
         {
             Input.mouseDown = true;
             Input.mousePosition = target.transform.position;
-            bool hasCollider = target.components.OfType<Collider2D>().Any();
-            if (target.activeInHierarchy && (!hasCollider || target.components.OfType<Collider2D>().Any(c => c.enabled)))
+            Frame(() =>
             {
-                SendAll(target, "OnMouseDown");
-            }
-            Frame();
+                bool hasCollider = target.components.OfType<Collider2D>().Any();
+                if (target.activeInHierarchy && (!hasCollider || target.components.OfType<Collider2D>().Any(c => c.enabled)))
+                {
+                    SendAll(target, "OnMouseDown");
+                }
+            });
         }
 
         /// <summary>
@@ -146,16 +158,20 @@ namespace UnityEngine
         /// </summary>
         public static void Point(Vector3 point)
         {
-            Hover(null);
             Input.mouseDown = true;
             Input.mousePosition = point;
-            Frame();
+            Frame(() => MoveOnto(null));
         }
 
         /// <summary>
         /// The pointer moves onto target (null: onto nothing), leaving what it was on.
         /// </summary>
         public static void Hover(GameObject target)
+        {
+            Frame(() => MoveOnto(target));
+        }
+
+        static void MoveOnto(GameObject target)
         {
             if (hovered != null && hovered != target && hovered.activeInHierarchy)
             {
@@ -166,7 +182,6 @@ namespace UnityEngine
                 SendAll(target, "OnMouseEnter");
             }
             hovered = target;
-            Frame();
         }
 
         public static void Enter(GameObject trigger)
@@ -184,15 +199,17 @@ namespace UnityEngine
         /// </summary>
         static void Touch(GameObject trigger, string message)
         {
-            GameObject player = GameObject.FindGameObjectWithTag("Player");
-            Collider2D playerCollider = player == null ? null : player.GetComponent<Collider2D>();
-            List<Collider2D> colliders = trigger.components.OfType<Collider2D>().ToList();
-            if (playerCollider != null && playerCollider.enabled && trigger.activeInHierarchy
-                && (colliders.Count == 0 || colliders.Any(c => c.enabled)))
+            Frame(() =>
             {
-                SendAll(trigger, message, playerCollider);
-            }
-            Frame();
+                GameObject player = GameObject.FindGameObjectWithTag("Player");
+                Collider2D playerCollider = player == null ? null : player.GetComponent<Collider2D>();
+                List<Collider2D> colliders = trigger.components.OfType<Collider2D>().ToList();
+                if (playerCollider != null && playerCollider.enabled && trigger.activeInHierarchy
+                    && (colliders.Count == 0 || colliders.Any(c => c.enabled)))
+                {
+                    SendAll(trigger, message, playerCollider);
+                }
+            });
         }
 
         public static void HoldKey(KeyCode key, float seconds)
