@@ -129,6 +129,10 @@ public static class Program
         {
             return Host.Find(text);
         }
+        if (typeof(Component).IsAssignableFrom(type))
+        {
+            return Host.Existing(Host.Find(text), type);
+        }
         return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
