@@ -2969,6 +2969,7 @@ public class CelManager : MonoBehaviour
                         {
                             AudioMar.myAudio.PlayOneShotSound(53);
                             petitionHei.SetActive(true);
+                            squareObjectSprite[squareClicked].sprite = objectSpritesList.objectCaught[objects[squareClicked]];
                         }
                         objectBeenClicked = false;
                         squareClicked = -1;

@@ -226,9 +226,13 @@ public class SceneTests : GameTest
     public void A_petition_hides_itself_after_its_time()
     {
         PlayerPrefs.SetInt("ScenariNumberCel", 0);
+        PlayerPrefs.SetInt("NumberOfObjectsCel", 1);
+        PlayerPrefs.SetInt("ObjectCel0", 49);
         Start(5);
+        // The balloon asks for its parts: another item is put back, and Hei asks.
         Reach("Scenaries/Cel/1(Clone)/7", "UseObject", "activateObject=true evento=globo");
-        Do("click Scenaries/Cel/1(Clone)/7", "wait 1.9");
+        Do("click Inventory/0", "click Scenaries/Cel/1(Clone)/7", "wait 1.9");
+        Assert.Equal("objectCaught/49", Sprite("Inventory/0/Sprite0"));
         Assert.True(Find("Hei/Player/Petition").activeSelf);
         Do("wait 0.2");
         Assert.False(Find("Hei/Player/Petition").activeSelf);
