@@ -39,6 +39,19 @@ public static class Program
             Console.WriteLine("no object " + words[1]);
             return true;
         }
+        try
+        {
+            return Run(words, target);
+        }
+        catch (SystemException error)
+        {
+            Console.WriteLine("bad command: " + line + " (" + error.Message + ")");
+            return true;
+        }
+    }
+
+    static bool Run(string[] words, GameObject target)
+    {
         switch (words[0])
         {
             case "click":
