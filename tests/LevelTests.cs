@@ -266,6 +266,17 @@ public class LevelTests : GameTest
         Assert.Equal(9, MarManager.managerLevel.numberOfObjects);
     }
 
+    [Fact]
+    public void A_walk_in_pickup_goes_into_the_first_free_square()
+    {
+        Preset("ScenariNumberCel=0,NumberOfObjectsCel=1,ObjectCel0=49");
+        Start(5);
+        Do("add Scenaries/Cel/1(Clone)/13 ObjectMiniCaught objectNumber=21", "enter Scenaries/Cel/1(Clone)/13");
+        Assert.Equal("objectCaught/21", Sprite("Inventory/1/Sprite0"));
+        Assert.Equal(21, PlayerPrefs.GetInt("ObjectCel1"));
+        Assert.False(Find("Scenaries/Cel/1(Clone)/13").activeSelf);
+    }
+
     static void Preset(string prefs)
     {
         foreach (string[] pair in prefs.Split(',').Select(pref => pref.Split('=')))
