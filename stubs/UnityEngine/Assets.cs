@@ -84,11 +84,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool Play(string animation)
-        {
-            return Play();
-        }
-
         public void CrossFade(string animation)
         {
             Play();

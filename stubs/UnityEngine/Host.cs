@@ -295,7 +295,7 @@ namespace UnityEngine
             roots.Clear();
             hovered = null;
             (string name, Action build) scene = scenes[buildIndex];
-            activeScene = new Scene { name = scene.name, buildIndex = buildIndex };
+            activeScene = new Scene { name = scene.name };
             building++;
             scene.build();
             building--;

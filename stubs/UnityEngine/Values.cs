@@ -154,7 +154,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         UpArrow,
         DownArrow,
         RightArrow,
@@ -228,20 +227,16 @@ namespace UnityEngine
 
     public enum CursorMode
     {
-        Auto,
-        ForceSoftware
+        Auto
     }
 
     public static class Cursor
     {
         /// <summary>
-        /// The texture showing as the pointer; null is the system's own.
+        /// Reports the pointer shown; a null texture is the system's own.
         /// </summary>
-        public static Texture2D current { get; private set; }
-
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
         {
-            current = texture;
             Host.Report("cursor " + (texture == null ? "default" : texture.name));
         }
     }
