@@ -27,6 +27,8 @@ public class SkinManager : MonoBehaviour
     {
         managerLevel = GetComponent<SkinManager>();
         heiScript = GameObject.FindGameObjectWithTag("Player").GetComponent<HeiMovement>();
+        // Hei walks the room, as in the levels.
+        heiScript.heiOn = true;
         ShowSkins();
     }
 

@@ -98,6 +98,8 @@ public class ClassTests : GameTest
         Assert.True(Find("Skin5/Figure").activeSelf);
         Assert.False(Find("Skin4/Figure").activeSelf);
         Assert.True(Find("Skin0/Figure").activeSelf);
+        Do("point 1 1", "wait 1");
+        Assert.Equal(new Vector3(1, 1, 0), Find("Hei/Player").transform.position);
 
         Do("enter Skin5/Trigger", "click Skin5");
         Assert.Equal(5, PlayerPrefs.GetInt("SkinNumber"));
