@@ -145,8 +145,7 @@ namespace UnityEngine
             Input.mousePosition = target.transform.position;
             Frame(() =>
             {
-                bool hasCollider = target.components.OfType<Collider2D>().Any();
-                if (target.activeInHierarchy && (!hasCollider || target.components.OfType<Collider2D>().Any(c => c.enabled)))
+                if (Touchable(target))
                 {
                     SendAll(target, "OnMouseDown");
                 }
@@ -203,13 +202,20 @@ namespace UnityEngine
             {
                 GameObject player = GameObject.FindGameObjectWithTag("Player");
                 Collider2D playerCollider = player == null ? null : player.GetComponent<Collider2D>();
-                List<Collider2D> colliders = trigger.components.OfType<Collider2D>().ToList();
-                if (playerCollider != null && playerCollider.enabled && trigger.activeInHierarchy
-                    && (colliders.Count == 0 || colliders.Any(c => c.enabled)))
+                if (playerCollider != null && playerCollider.enabled && Touchable(trigger))
                 {
                     SendAll(trigger, message, playerCollider);
                 }
             });
+        }
+
+        /// <summary>
+        /// An active object that has no collider, or one enabled, can be clicked or met.
+        /// </summary>
+        static bool Touchable(GameObject target)
+        {
+            List<Collider2D> colliders = target.components.OfType<Collider2D>().ToList();
+            return target.activeInHierarchy && (colliders.Count == 0 || colliders.Any(c => c.enabled));
         }
 
         public static void HoldKey(KeyCode key, float seconds)
