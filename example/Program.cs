@@ -155,7 +155,8 @@ public static class Program
     }
 
     /// <summary>
-    /// The objects below target (the whole scene without one): active or not, sprite, position.
+    /// The objects below target (the whole scene without one): active or not, sprite and its colour
+    /// if not white, position.
     /// </summary>
     static void Show(GameObject target, string indent)
     {
@@ -170,6 +171,7 @@ public static class Program
         SpriteRenderer renderer = (SpriteRenderer)Host.Existing(target, typeof(SpriteRenderer));
         Console.WriteLine(indent + target.name + (target.activeSelf ? "" : " (inactive)")
             + (renderer != null && renderer.sprite != null ? " sprite " + renderer.sprite.name : "")
+            + (renderer != null && renderer.sprite != null && !renderer.color.Equals(Color.white) ? " colour " + renderer.color : "")
             + (target.transform.localPosition != Vector3.zero ? " at " + target.transform.position : ""));
         foreach (GameObject child in Host.Children(target).ToList())
         {

@@ -34,12 +34,12 @@ public class HeiMovement : MonoBehaviour
 
     void Update()
     {
-        // An object or a room change took the click: Hei stays.
-        if (!TakeMoveHei())
+        // An object or a room change took the click, or a popup holds Hei: he stays.
+        if (!TakeMoveHei() || !heiOn)
         {
             moveOn = false;
         }
-        else if (heiOn && Input.GetMouseButtonDown(0))
+        else if (Input.GetMouseButtonDown(0))
         {
             target = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             target.z = transform.position.z;
@@ -88,6 +88,10 @@ public class HeiMovement : MonoBehaviour
             case "Fab":
                 moveHei = FabManager.moveHei;
                 FabManager.moveHei = true;
+                break;
+            case "Skin":
+                moveHei = SkinManager.moveHei;
+                SkinManager.moveHei = true;
                 break;
             default:
                 moveHei = TutoManager.moveHei;

@@ -6,6 +6,7 @@ using UnityEngine;
 public class SkinManager : MonoBehaviour
 {
     public static SkinManager managerLevel;
+    public static bool moveHei = true; // When false the click was taken and Hei stays
 
     /// <summary>
     /// The skin objects, by skin number; skin 0 is always there.
@@ -45,6 +46,7 @@ public class SkinManager : MonoBehaviour
     /// </summary>
     public void ActivateObject(string evento)
     {
+        moveHei = false;
         int skinNum = int.Parse(evento);
         if (skinNum == 0 || PlayerPrefs.GetInt(skinKeys[skinNum]) == 1)
         {

@@ -44,15 +44,20 @@ public class ClassTests : GameTest
         Assert.Equal("up", Sprite("Hei/Player"));
         Assert.Equal(new Vector3(2, 1, 0), Find("Hei/Player").transform.position);
 
+        // A popup holds Hei: the walk under way ends and a new click starts none.
+        Do("point -2 1");
+        Vector3 held = Find("Hei/Player").transform.position;
         MarManager.managerLevel.heiScript.heiOn = false;
-        Do("point -2 1", "wait 1");
-        Assert.Equal(new Vector3(2, 1, 0), Find("Hei/Player").transform.position);
+        Do("wait 1", "point 2 -1", "wait 1");
+        Assert.Equal(held, Find("Hei/Player").transform.position);
         MarManager.managerLevel.heiScript.heiOn = true;
+        Do("wait 1");
+        Assert.Equal(held, Find("Hei/Player").transform.position);
 
         // A pickup takes the click: Hei stays, and the next click walks him again.
         Do("add " + MarRoom0 + "/6 ObjectCaught objectNumber=8", "add " + MarRoom0 + "/6/0 ObjectCaughtTrigger",
             "enter " + MarRoom0 + "/6/0", "click " + MarRoom0 + "/6", "wait 1");
-        Assert.Equal(new Vector3(2, 1, 0), Find("Hei/Player").transform.position);
+        Assert.Equal(held, Find("Hei/Player").transform.position);
         Assert.True(MarManager.moveHei);
         Do("point 1 1", "wait 1");
         Assert.Equal(new Vector3(1, 1, 0), Find("Hei/Player").transform.position);
@@ -91,7 +96,7 @@ public class ClassTests : GameTest
     }
 
     [Fact]
-    public void SkinManager_wears_a_won_skin_refuses_one_not_won_and_locks_them_again()
+    public void SkinManager_wears_a_won_skin_in_place_refuses_one_not_won_and_locks_them_again()
     {
         PlayerPrefs.SetInt("hasGoku", 1);
         Start(1);
@@ -101,7 +106,10 @@ public class ClassTests : GameTest
         Do("point 1 1", "wait 1");
         Assert.Equal(new Vector3(1, 1, 0), Find("Hei/Player").transform.position);
 
-        Do("enter Skin5/Trigger", "click Skin5");
+        // The wear click is taken: Hei stays put, facing down.
+        Do("enter Skin5/Trigger", "click Skin5", "wait 1");
+        Assert.Equal(new Vector3(1, 1, 0), Find("Hei/Player").transform.position);
+        Assert.Equal("down", Sprite("Hei/Player"));
         Assert.Equal(5, PlayerPrefs.GetInt("SkinNumber"));
         Assert.Equal(5, HeiMovement.skinNumber);
         Color skin5 = Find("Hei/Player").GetComponent<HeiMovement>().skinColors[5];
