@@ -169,9 +169,9 @@ public static class Program
             return;
         }
         SpriteRenderer renderer = (SpriteRenderer)Host.Existing(target, typeof(SpriteRenderer));
-        Console.WriteLine(indent + target.name + (target.activeSelf ? "" : " (inactive)")
-            + (renderer != null && renderer.sprite != null ? " sprite " + renderer.sprite.name : "")
-            + (renderer != null && renderer.sprite != null && !renderer.color.Equals(Color.white) ? " colour " + renderer.color : "")
+        string sprite = renderer == null || renderer.sprite == null ? ""
+            : " sprite " + renderer.sprite.name + (renderer.color.Equals(Color.white) ? "" : " colour " + renderer.color);
+        Console.WriteLine(indent + target.name + (target.activeSelf ? "" : " (inactive)") + sprite
             + (target.transform.localPosition != Vector3.zero ? " at " + target.transform.position : ""));
         foreach (GameObject child in Host.Children(target).ToList())
         {

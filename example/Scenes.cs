@@ -282,7 +282,7 @@ public static class Scenes
         AudioMar audioMar = audio.AddComponent<AudioMar>();
         audioMar.audioSourceMusic = music;
         audioMar.audioSourceSounds = sounds;
-        audioMar.sounds = Enumerable.Range(0, 128).Select(i => Blank<AudioClip>(i.ToString())).ToArray();
+        audioMar.sounds = Blanks<AudioClip>("", 128);
         audioMar.songs = Blanks<AudioClip>(sceneName + "Song", 10);
     }
 

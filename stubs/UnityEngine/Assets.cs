@@ -111,9 +111,7 @@ namespace UnityEngine
         {
             if (!assets.TryGetValue(path, out Object found))
             {
-                Host.makingAsset = true;
-                GameObject placeholder = new GameObject(path);
-                Host.makingAsset = false;
+                GameObject placeholder = Host.Prefab(path, null);
                 placeholder.placeholder = true;
                 found = placeholder;
                 assets[path] = found;
