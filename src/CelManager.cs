@@ -2614,6 +2614,11 @@ public class CelManager : MonoBehaviour
                 }
                 break;
             case "part1":
+                // With every square taken, the part stays unless it joins the one already held.
+                if (!part2Out && numberOfObjects >= maxNumber)
+                {
+                    break;
+                }
                 part1.SetActive(false);
                 part1Out = true;
                 PlayerPrefs.SetInt("part1Out", 1);
@@ -2633,6 +2638,11 @@ public class CelManager : MonoBehaviour
                 }
                 break;
             case "part2":
+                // With every square taken, the part stays unless it joins the one already held.
+                if (!part1Out && numberOfObjects >= maxNumber)
+                {
+                    break;
+                }
                 part2.SetActive(false);
                 part2Out = true;
                 PlayerPrefs.SetInt("part2Out", 1);
@@ -2720,8 +2730,9 @@ public class CelManager : MonoBehaviour
                     plantaTerraOut = true;
                     PlayerPrefs.SetInt("plantaTerraOut", 1);
                     plantaTerra.SetActive(true);
-                    ObjectCaught(22);
+                    // The scissors' square is freed first, so a full inventory takes the plant.
                     DeleteObject(21);
+                    ObjectCaught(22);
                     objectBeenClicked = false;
                     squareClicked = -1;
                     objectClicked = -1;

@@ -2333,8 +2333,8 @@ public class MarManager : MonoBehaviour
     /// <summary>
     /// Uses up the selected inventory item and applies its effect. objectInteract picks the effect
     /// and may differ from the item id. squareClicked must hold the selected slot; with its reset
-    /// value -1 the array access throws. The slot is emptied first, so a nested ObjectCaught call
-    /// (case 18) can reuse the same slot.
+    /// value -1 the array access throws. The slot is emptied and uncounted first, so a nested
+    /// ObjectCaught call (case 18) can reuse the same slot, even with every slot full.
     /// </summary>
     public void DeleteObject(int objectInteract)
     {
@@ -2342,6 +2342,9 @@ public class MarManager : MonoBehaviour
         squareObjectSprite[squareClicked].sprite = null;
         objects[squareClicked] = -1;
         PlayerPrefs.SetInt(objectString + squareClicked.ToString(), -1);
+        // The count drops by one for every consumed item. For stacks this is reached only when the
+        // last balloon goes.
+        numberOfObjects--;
 
         bool alreadyPlayed = false;
         switch (objectInteract)
@@ -2654,9 +2657,6 @@ public class MarManager : MonoBehaviour
         }
         squareClicked = -1;
         objectClicked = -1;
-        // The count drops by one for every consumed item. For stacks this is reached only when the
-        // last balloon goes.
-        numberOfObjects--;
         PlayerPrefs.SetInt(objectsNumberString, numberOfObjects);
 
         //If  the hei is moving, when the scenary is changed, the hei goes back

@@ -264,6 +264,42 @@ public class LevelTests : GameTest
         Assert.True(Find("Scenaries/Mar/1(Clone)/7").activeSelf);
         Assert.DoesNotContain("sound 0", Heard());
         Assert.Equal(9, MarManager.managerLevel.numberOfObjects);
+
+        // A machine part taken by its event stays too, and is not saved as taken.
+        Preset("ScenariNumberCel=3," + Full("Cel", 21));
+        Start(5);
+        Reach("Scenaries/Cel/4(Clone)/1", "UseObject", "activateObject=true evento=part1");
+        Do("click Scenaries/Cel/4(Clone)/1");
+        Assert.True(Find("Scenaries/Cel/4(Clone)/1").activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("part1Out"));
+    }
+
+    /// <summary>
+    /// An item used up for another takes its square, even with every square full.
+    /// </summary>
+    [Theory]
+    [InlineData(3, "Mar", "ScenariNumberMar=3", 18, "Mar/4(Clone)/8", "objectNumberRequiered=18 objectNumber=18", 20)]
+    [InlineData(5, "Cel", "ScenariNumberCel=9", 21, "Cel/10(Clone)/20", "activateObject=true evento=flower", 22)]
+    public void A_full_inventory_takes_what_a_used_item_gives(int scene, string level, string room, int used,
+        string target, string fields, int given)
+    {
+        Preset(room + "," + Full(level, used));
+        Start(scene);
+        Do("click Inventory/0");
+        Reach("Scenaries/" + target, "UseObject", fields);
+        Do("click Scenaries/" + target);
+        Assert.Equal("objectCaught/" + given, Sprite("Inventory/0/Sprite0"));
+        Assert.Equal(given, PlayerPrefs.GetInt("Object" + level + "0"));
+        Assert.Equal(9, PlayerPrefs.GetInt("NumberOfObjects" + level));
+    }
+
+    /// <summary>
+    /// Nine squares held: the first holds item first, the others items 40 to 47.
+    /// </summary>
+    static string Full(string level, int first)
+    {
+        return "NumberOfObjects" + level + "=9,Object" + level + "0=" + first + ","
+            + string.Join(",", Enumerable.Range(1, 8).Select(i => "Object" + level + i + "=" + (39 + i)));
     }
 
     [Fact]
