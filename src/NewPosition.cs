@@ -133,8 +133,8 @@ public class NewPosition : MonoBehaviour
             }
             else
             {
-                // Waypoints are visited in array order; counterPositions is never reset, so a
-                // second StartAnimation after finishing would index past the end.
+                // Waypoints are visited in array order; counterPositions goes back to 0 at the end,
+                // so a second StartAnimation walks the path again.
                 transform.localPosition = Vector3.MoveTowards(transform.localPosition, newPositions[counterPositions], speed * Time.deltaTime);
                 if(transform.localPosition == newPositions[counterPositions])
                 {
@@ -166,6 +166,7 @@ public class NewPosition : MonoBehaviour
                             itsTime = true;
                         }
                         start = false;
+                        counterPositions = 0;
                     }
                 }           
             }

@@ -184,6 +184,16 @@ public class SceneTests : GameTest
         Do("add " + MarRoom2 + "/11 NewPosition evento=pop speed=10 newPosition=0,1,0",
             "add " + MarRoom2 + "/11/0 NewPositionTrigger", "enter " + MarRoom2 + "/11/0", "click " + MarRoom2 + "/11", "wait 0.1");
         Assert.False(Find(MarRoom2 + "/7/1").activeSelf);
+
+        // A path of waypoints is walked again on a second click.
+        string path = MarRoom2 + "/12";
+        Do("add " + path + " NewPosition evento=pop speed=10 moreThenOne=true newPositions=0,1,0;1,1,0",
+            "add " + path + "/0 NewPositionTrigger", "enter " + path + "/0", "click " + path, "wait 0.3");
+        Assert.Equal(new Vector3(1, 1, 0), Find(path).transform.localPosition);
+        Do("click " + path, "wait 0.05");
+        Assert.Equal(new Vector3(0.2f, 1, 0), Find(path).transform.localPosition);
+        Do("wait 0.3");
+        Assert.Equal(new Vector3(1, 1, 0), Find(path).transform.localPosition);
     }
 
     [Fact]
