@@ -2384,7 +2384,7 @@ public class BarManager : MonoBehaviour
                         ClickedSquare(locationMoney);
                     }
                 }
-                else if (!contableDOne)
+                else if (!pescadoDone)
                 {
                     petitionPescador.SetActive(true);
                     AudioMar.myAudio.PlayOneShotSound(81);

@@ -39,13 +39,14 @@ public class NewPositionTrigger : MonoBehaviour {
     }
 
     /// <summary>
-    /// Hides the pause button child if this trigger is disabled while the player is still inside,
-    /// since no exit event will follow.
+    /// Clears the parent's playerIn and hides the pause button child if this trigger is disabled
+    /// while the player is still inside, since no exit event will follow.
     /// </summary>
     private void OnDisable()
     {
         if (isIn)
         {
+            parentScript.playerIn = false;
             pauseButton.transform.GetChild(0).gameObject.SetActive(false);
         }
     }

@@ -38,13 +38,14 @@ public class ObjectCaughtTrigger : MonoBehaviour {
     }
 
     /// <summary>
-    /// Hides the pause button child if disabled while the player is inside, since no exit event
-    /// will follow.
+    /// Clears the parent's playerIn and hides the pause button child if disabled while the player
+    /// is inside, since no exit event will follow.
     /// </summary>
     private void OnDisable()
     {
         if (isIn)
         {
+            parentScript.playerIn = false;
             pauseButton.transform.GetChild(0).gameObject.SetActive(false);
         }
     }
