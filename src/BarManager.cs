@@ -2012,8 +2012,9 @@ public class BarManager : MonoBehaviour
                 break;
 
             case "peluche":
-                // The plush needs item 32. Item 25 is added before the selection is cleared.
-                if (objectBeenClicked && objectClicked == 32) // alicates
+                // The plush needs item 32 and a free square. Item 25 is added before the selection
+                // is cleared.
+                if (objectBeenClicked && objectClicked == 32 && numberOfObjects < maxNumber) // alicates
                 {
                     peluche.SetActive(false);
                     pelucheOut= true;
@@ -2213,6 +2214,11 @@ public class BarManager : MonoBehaviour
             // The grandmother's first visit gives item 23. Her second visit needs item 28 and
             // releases conejoRojo1.
             case "iaia":
+                // With every square taken, the first visit waits for a free one.
+                if (!iaiaDone && numberOfObjects >= maxNumber)
+                {
+                    break;
+                }
                 if (!iaiaDone)
                 {
                     iaiaDone = true;
@@ -2289,6 +2295,12 @@ public class BarManager : MonoBehaviour
                 // exactly the 9 * 10 that finishes this puzzle and that the taxi asks for.
                 if (objectBeenClicked && objectClicked == 19) // fichas
                 {
+                    // The chips' cell is freed first, so a full inventory takes the gold.
+                    DeleteObject(19);
+                    squareObjectSprite2[locationFichas].sprite = null;
+                    squareObjectSprite3[locationFichas].sprite = null;
+                    locationFichas = -1;
+                    PlayerPrefs.SetInt("locationFichas", locationFichas);
                     if (goldCounter == 0)
                     {
                         MultipleObjectCaught(21);
@@ -2306,12 +2318,6 @@ public class BarManager : MonoBehaviour
 
                     fichasCounter = 0;
                     PlayerPrefs.SetInt("fichasCounter", fichasCounter);
-
-                    DeleteObject(19);
-                    squareObjectSprite2[locationFichas].sprite = null;
-                    squareObjectSprite3[locationFichas].sprite = null;
-                    locationFichas = -1;
-                    PlayerPrefs.SetInt("locationFichas", locationFichas);
 
                     AudioMar.myAudio.PlayOneShotSound(28);
 
@@ -2363,7 +2369,7 @@ public class BarManager : MonoBehaviour
 
                 // Paying 5 coins gives item 22. If the money runs out, the stack cell is freed.
                 // Otherwise the money cell is clicked again, which deselects it.
-                if (objectBeenClicked && objectClicked == 20 && moneyCounter >= 5) // money     
+                if (objectBeenClicked && objectClicked == 20 && moneyCounter >= 5 && numberOfObjects < maxNumber) // money     
                 {
                     ObjectCaught(22);
                     pescadoDone = true;
@@ -2398,7 +2404,7 @@ public class BarManager : MonoBehaviour
                 // 20 coins gives item 31, 5 coins gives item 24, and 10 coins gives the reward
                 // screen. The coins placed in the level add up to 40, which equals 20 + 5 + 10 + 5
                 // when the fishmonger is included.
-                if (!merc1Done && objectBeenClicked && objectClicked == 20 && moneyCounter >= 20) // pasta
+                if (!merc1Done && objectBeenClicked && objectClicked == 20 && moneyCounter >= 20 && numberOfObjects < maxNumber) // pasta
                 {
                     ObjectCaught(31);
                     merc1Done= true;
@@ -2418,7 +2424,7 @@ public class BarManager : MonoBehaviour
                         ClickedSquare(locationMoney);
                     }
                 }
-                else if (!merc2Done && objectBeenClicked && objectClicked == 20 && moneyCounter >= 5) // miso1o
+                else if (!merc2Done && objectBeenClicked && objectClicked == 20 && moneyCounter >= 5 && numberOfObjects < maxNumber) // miso1o
                 {
                     ObjectCaught(24);
                     merc2Done= true;
@@ -2512,6 +2518,11 @@ public class BarManager : MonoBehaviour
             case "fichas4":
 
                 // Picking up the first chips creates the stack cell before the count goes above 0.
+                // With every square taken, they stay where they are.
+                if (fichasCounter == 0 && numberOfObjects >= maxNumber)
+                {
+                    break;
+                }
                 if(fichasCounter==0)
                 {
                     MultipleObjectCaught(19);
@@ -2583,7 +2594,11 @@ public class BarManager : MonoBehaviour
             case "money20":
             case "money21":
                 // Picking up the first coin creates the money stack cell before the count goes
-                // above 0.
+                // above 0. With every square taken, the coins stay where they are.
+                if (moneyCounter == 0 && numberOfObjects >= maxNumber)
+                {
+                    break;
+                }
                 if(moneyCounter==0)
                 {
                     MultipleObjectCaught(20);

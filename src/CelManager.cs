@@ -2563,6 +2563,11 @@ public class CelManager : MonoBehaviour
                 break;
 
             case "manolo1":
+                // With every square taken, the bottles wait for a free one.
+                if (!botellasDone && numberOfObjects >= maxNumber)
+                {
+                    break;
+                }
                 if (!botellasDone)
                 {
                     botellasDone = true;

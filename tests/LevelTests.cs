@@ -264,14 +264,34 @@ public class LevelTests : GameTest
         Assert.True(Find("Scenaries/Mar/1(Clone)/7").activeSelf);
         Assert.DoesNotContain("sound 0", Heard());
         Assert.Equal(9, MarManager.managerLevel.numberOfObjects);
+    }
 
-        // A machine part taken by its event stays too, and is not saved as taken.
-        Preset("ScenariNumberCel=3," + Full("Cel", 21));
-        Start(5);
-        Reach("Scenaries/Cel/4(Clone)/1", "UseObject", "activateObject=true evento=part1");
-        Do("click Scenaries/Cel/4(Clone)/1");
-        Assert.True(Find("Scenaries/Cel/4(Clone)/1").activeSelf);
-        Assert.Equal(0, PlayerPrefs.GetInt("part1Out"));
+    /// <summary>
+    /// With every square full, an event that would give an item changes nothing; an item sold or
+    /// bought with is not spent.
+    /// </summary>
+    [Theory]
+    [InlineData(5, "Cel", "ScenariNumberCel=3", 40, "part1", "part1Out")]
+    [InlineData(5, "Cel", "ScenariNumberCel=2", 40, "manolo1", "botellasDone")]
+    [InlineData(4, "Bar", "ScenariNumberBar=0", 40, "money1", "money1Out")]
+    [InlineData(4, "Bar", "ScenariNumberBar=2", 40, "fichas1", "fishcas1Out")]
+    [InlineData(4, "Bar", "ScenariNumberBar=4", 40, "iaia", "iaiaDone")]
+    [InlineData(4, "Bar", "ScenariNumberBar=3", 32, "peluche", "pelucheOut")]
+    [InlineData(4, "Bar", "ScenariNumberBar=3,moneyCounter=20,locationMoney=0", 20, "pescadero", "pescadoDone")]
+    [InlineData(4, "Bar", "ScenariNumberBar=8,moneyCounter=20,locationMoney=0", 20, "merc", "merc1Done")]
+    [InlineData(4, "Bar", "ScenariNumberBar=8,moneyCounter=5,locationMoney=0,merc1Done=1", 20, "merc", "merc2Done")]
+    public void A_full_inventory_leaves_what_an_event_would_give(int scene, string level, string prefs, int first,
+        string evento, string key)
+    {
+        Preset(prefs + "," + Full(level, first));
+        Start(scene);
+        Do("click Inventory/0");
+        string target = "Scenaries/" + Find("Scenaries").transform.GetChild(0).name + "/20";
+        Reach(target, "UseObject", "activateObject=true evento=" + evento);
+        Do("click " + target);
+        Assert.False(PlayerPrefs.HasKey(key));
+        Assert.Equal(first, PlayerPrefs.GetInt("Object" + level + "0"));
+        Assert.Equal(9, PlayerPrefs.GetInt("NumberOfObjects" + level));
     }
 
     /// <summary>
@@ -280,10 +300,12 @@ public class LevelTests : GameTest
     [Theory]
     [InlineData(3, "Mar", "ScenariNumberMar=3", 18, "Mar/4(Clone)/8", "objectNumberRequiered=18 objectNumber=18", 20)]
     [InlineData(5, "Cel", "ScenariNumberCel=9", 21, "Cel/10(Clone)/20", "activateObject=true evento=flower", 22)]
-    public void A_full_inventory_takes_what_a_used_item_gives(int scene, string level, string room, int used,
+    [InlineData(4, "Bar", "ScenariNumberBar=1,fichasCounter=18,locationFichas=0", 19, "Bar/2(Clone)/20",
+        "activateObject=true evento=contable", 21)]
+    public void A_full_inventory_takes_what_a_used_item_gives(int scene, string level, string prefs, int used,
         string target, string fields, int given)
     {
-        Preset(room + "," + Full(level, used));
+        Preset(prefs + "," + Full(level, used));
         Start(scene);
         Do("click Inventory/0");
         Reach("Scenaries/" + target, "UseObject", fields);
