@@ -213,7 +213,7 @@ public class CelManager : MonoBehaviour
     private bool corda2Out;
     private GameObject trueno8;
     private GameObject porteta;
-    private GameObject nubGrco4;
+    private GameObject nubGroc4;
     private GameObject colliderColors;
     private GameObject fusta4;
     private GameObject popupColors;
@@ -1379,7 +1379,7 @@ public class CelManager : MonoBehaviour
             case 7:
                 trueno8 = actualScenario.transform.GetChild(1).gameObject;
                 porteta = actualScenario.transform.GetChild(0).gameObject;
-                nubGrco4 = actualScenario.transform.GetChild(2).gameObject;
+                nubGroc4 = actualScenario.transform.GetChild(2).gameObject;
                 colliderColors = actualScenario.transform.GetChild(5).gameObject;
                 fusta4 = actualScenario.transform.GetChild(3).gameObject;
                 popupColors = actualScenario.transform.GetChild(6).gameObject;
@@ -1398,7 +1398,7 @@ public class CelManager : MonoBehaviour
                 }
                 if (nubGroc4Out)
                 {
-                    nubGrco4.SetActive(false);
+                    nubGroc4.SetActive(false);
                     if (!fusta4Out)
                     {
                         fusta4.SetActive(true);
@@ -1996,21 +1996,21 @@ public class CelManager : MonoBehaviour
     /// </summary>
     private GameObject[] OrderSquares(GameObject[] squareObjects)
     {
-        GameObject[] objet = new GameObject[squareObjects.Length];
-        for (int k = 0; k < objet.Length; k++)
+        GameObject[] orderedSquares = new GameObject[squareObjects.Length];
+        for (int k = 0; k < orderedSquares.Length; k++)
         {
             for (int j = 0; j < squareObjects.Length; j++)
             {
                 if (squareObjects[j].name == k.ToString())
                 {
-                    objet[k] = squareObjects[j];
-                    squareObjectSprite[k] = objet[k].transform.GetChild(0).GetComponent<SpriteRenderer>();
+                    orderedSquares[k] = squareObjects[j];
+                    squareObjectSprite[k] = orderedSquares[k].transform.GetChild(0).GetComponent<SpriteRenderer>();
                     break;
                 }
             }
         }
 
-        return objet;
+        return orderedSquares;
     }
 
     /// <summary>
@@ -2160,38 +2160,38 @@ public class CelManager : MonoBehaviour
                 // map to ids 10-19 and skip 16, which belongs to trueno7.
                 if (objectBeenClicked && objectClicked >= 0 && objectClicked <= 9 && numberOfObjects < maxNumber)
                 {
-                    int num = 0;
+                    int truenoNumber = 0;
                     switch (evento)
                     {
                         case "trueno1":
-                            num = 10;
+                            truenoNumber = 10;
                             break;
                         case "trueno2":
-                            num = 11;
+                            truenoNumber = 11;
                             break;
                         case "trueno3":
-                            num = 12;
+                            truenoNumber = 12;
                             break;
                         case "trueno4":
-                            num = 13;
+                            truenoNumber = 13;
                             break;
                         case "trueno5":
-                            num = 14;
+                            truenoNumber = 14;
                             break;
                         case "trueno6":
-                            num = 15;
+                            truenoNumber = 15;
                             break;
                         case "trueno8":
-                            num = 17;
+                            truenoNumber = 17;
                             break;
                         case "trueno9":
-                            num = 18;
+                            truenoNumber = 18;
                             break;
                         case "trueno10":
-                            num = 19;
+                            truenoNumber = 19;
                             break;
                     }
-                    MultipleObjectCaught(num);
+                    MultipleObjectCaught(truenoNumber);
                     BotellaManager();
                 }
                 else
@@ -2295,7 +2295,7 @@ public class CelManager : MonoBehaviour
                 {
                     if (objectClicked == 40 || objectClicked == 41 || objectClicked == 42 || objectClicked == 43 || objectClicked == 48)
                     {
-                        nubGrco4.SetActive(false);
+                        nubGroc4.SetActive(false);
                         nubGroc4Out = true;
                         PlayerPrefs.SetInt("nubGroc4Out", 1);
                         fusta4.SetActive(true);
@@ -3011,35 +3011,35 @@ public class CelManager : MonoBehaviour
                     PlayerPrefs.SetInt("tBolaGroga", 1);
                     bolaGrogaOut = true;
                     PlayerPrefs.SetInt("bolaGrogaOut", 1);
-                    int num;
+                    int combinationNumber;
 
                     if (tBolaVermella)
                     {
                         if (tBolaBlava && tBolaVerda)
                         {
-                            num = 48;
+                            combinationNumber = 48;
                         }
                         else if (tBolaBlava)
                         {
-                            num = 43;
+                            combinationNumber = 43;
                         }
                         else if (tBolaVerda)
                         {
-                            num = 42;
+                            combinationNumber = 42;
                         }
                         else
                         {
-                            num = 41;
+                            combinationNumber = 41;
                         }
                     }
                     else
                     {
-                        num = 40;
+                        combinationNumber = 40;
                     }
 
-                    objects[squareClicked] = num;
-                    squareObjectSprite[squareClicked].sprite = objectSpritesList.objectCaught[num];
-                    PlayerPrefs.SetInt(objectString + squareClicked.ToString(), num);
+                    objects[squareClicked] = combinationNumber;
+                    squareObjectSprite[squareClicked].sprite = objectSpritesList.objectCaught[combinationNumber];
+                    PlayerPrefs.SetInt(objectString + squareClicked.ToString(), combinationNumber);
                     objectBeenClicked = false;
                     squareClicked = -1;
                     objectClicked = -1;
@@ -3059,25 +3059,25 @@ public class CelManager : MonoBehaviour
                     PlayerPrefs.SetInt("tBolaVermella", 1);
                     bolaVermellaOut = true;
                     PlayerPrefs.SetInt("bolaVermellaOut", 0);
-                    int num;
+                    int combinationNumber;
 
                     if (tBolaGroga)
                     {
                         if (tBolaBlava && tBolaVerda)
                         {
-                            num = 48;
+                            combinationNumber = 48;
                         }
                         else if (tBolaBlava)
                         {
-                            num = 43;
+                            combinationNumber = 43;
                         }
                         else if (tBolaVerda)
                         {
-                            num = 42;
+                            combinationNumber = 42;
                         }
                         else
                         {
-                            num = 41;
+                            combinationNumber = 41;
                         }
                     }
                     else
@@ -3086,29 +3086,29 @@ public class CelManager : MonoBehaviour
                         {
                             if (tBolaBlava)
                             {
-                                num = 47;
+                                combinationNumber = 47;
                             }
                             else
                             {
-                                num = 46;
+                                combinationNumber = 46;
                             }
                         }
                         else
                         {
                             if (tBolaBlava)
                             {
-                                num = 45;
+                                combinationNumber = 45;
                             }
                             else
                             {
-                                num = 44;
+                                combinationNumber = 44;
                             }
                         }
                     }
 
-                    objects[squareClicked] = num;
-                    squareObjectSprite[squareClicked].sprite = objectSpritesList.objectCaught[num];
-                    PlayerPrefs.SetInt(objectString + squareClicked.ToString(), num);
+                    objects[squareClicked] = combinationNumber;
+                    squareObjectSprite[squareClicked].sprite = objectSpritesList.objectCaught[combinationNumber];
+                    PlayerPrefs.SetInt(objectString + squareClicked.ToString(), combinationNumber);
                     objectBeenClicked = false;
                     squareClicked = -1;
                     objectClicked = -1;
@@ -3128,35 +3128,35 @@ public class CelManager : MonoBehaviour
                     PlayerPrefs.SetInt("tBolaVerda", 1);
                     bolaVerdaOut = true;
                     PlayerPrefs.SetInt("bolaVerdaOut", 1);
-                    int num;
+                    int combinationNumber;
 
                     if (tBolaVermella)
                     {
                         if (tBolaBlava && tBolaGroga)
                         {
-                            num = 48;
+                            combinationNumber = 48;
                         }
                         else if (tBolaBlava)
                         {
-                            num = 47;
+                            combinationNumber = 47;
                         }
                         else if (tBolaGroga)
                         {
-                            num = 42;
+                            combinationNumber = 42;
                         }
                         else
                         {
-                            num = 46;
+                            combinationNumber = 46;
                         }
                     }
                     else
                     {
-                        num = 48;
+                        combinationNumber = 48;
                     }
 
-                    objects[squareClicked] = num;
-                    squareObjectSprite[squareClicked].sprite = objectSpritesList.objectCaught[num];
-                    PlayerPrefs.SetInt(objectString + squareClicked.ToString(), num);
+                    objects[squareClicked] = combinationNumber;
+                    squareObjectSprite[squareClicked].sprite = objectSpritesList.objectCaught[combinationNumber];
+                    PlayerPrefs.SetInt(objectString + squareClicked.ToString(), combinationNumber);
                     objectBeenClicked = false;
                     squareClicked = -1;
                     objectClicked = -1;
@@ -3188,37 +3188,37 @@ public class CelManager : MonoBehaviour
                             PlayerPrefs.SetInt(objectString + locationMineral.ToString(), -1);
                             numberOfObjects--;
                             PlayerPrefs.SetInt(objectsNumberString, numberOfObjects);
-                            int num;
+                            int combinationNumber;
 
                             if (tBolaVermella)
                             {
                                 if(tBolaVerda && tBolaGroga)
                                 {
-                                    num = 48;
+                                    combinationNumber = 48;
                                 }
                                 else if (tBolaVerda)
                                 {
-                                    num = 47;
+                                    combinationNumber = 47;
                                 }
                                 else if (tBolaGroga)
                                 {
-                                    num = 43;
+                                    combinationNumber = 43;
                                 }
                                 else
                                 {
-                                    num = 45;
+                                    combinationNumber = 45;
                                 }
                             }
                             else
                             {
-                                num = 48;
+                                combinationNumber = 48;
                             }
 
                             // The result is written to the machine parts square, not to the
                             // selected square.
-                            objects[locationParts] = num;
-                            squareObjectSprite[locationParts].sprite = objectSpritesList.objectCaught[num];
-                            PlayerPrefs.SetInt(objectString + locationParts.ToString(), num);
+                            objects[locationParts] = combinationNumber;
+                            squareObjectSprite[locationParts].sprite = objectSpritesList.objectCaught[combinationNumber];
+                            PlayerPrefs.SetInt(objectString + locationParts.ToString(), combinationNumber);
                             objectBeenClicked = false;
                             squareClicked = -1;
                             objectClicked = -1;
