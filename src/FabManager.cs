@@ -172,7 +172,7 @@ public class FabManager : MonoBehaviour
 
     private GameObject corona1, corona2, corona3;
 
-    private GameObject peititionKing;
+    private GameObject petitionKing;
     private GameObject colliderKing;
 
     private bool erizoOut, goldOut;
@@ -645,21 +645,21 @@ public class FabManager : MonoBehaviour
     /// </summary>
     public void ChucheInitialization(int chuchesInActual)
     {
-        int num = 0;
+        int chucheNum = 0;
         for (int i=0; i<chuchesInActual; i++)
         {
             // The first chuchesInActual children of every room prefab must be sweets named with
             // their global number, or int.Parse throws. The puzzle objects read by index start
             // right after them. For example, room 1 holds its sweets at children 0 to 16 and its
             // first ray at child 17.
-            num = int.Parse(actualScenario.transform.GetChild(i).name);
+            chucheNum = int.Parse(actualScenario.transform.GetChild(i).name);
             // Entries left over from earlier rooms point at destroyed objects. Only the numbers
             // registered for the current room are usable.
-            chuchesObject[num] = actualScenario.transform.GetChild(i).gameObject;
+            chuchesObject[chucheNum] = actualScenario.transform.GetChild(i).gameObject;
 
-            if (chuchesOut[num])
+            if (chuchesOut[chucheNum])
             {
-                chuchesObject[num].SetActive(false);
+                chuchesObject[chucheNum].SetActive(false);
             }
         }
     }
@@ -1073,7 +1073,7 @@ public class FabManager : MonoBehaviour
                 corona2 = actualScenario.transform.GetChild(3).gameObject;
                 corona3 = actualScenario.transform.GetChild(4).gameObject;
 
-                peititionKing = actualScenario.transform.GetChild(6).gameObject;
+                petitionKing = actualScenario.transform.GetChild(6).gameObject;
                 colliderKing = actualScenario.transform.GetChild(5).gameObject;
 
                 gold = actualScenario.transform.GetChild(7).gameObject;
@@ -1886,7 +1886,7 @@ public class FabManager : MonoBehaviour
                 else
                 {
                     AudioMar.myAudio.PlayOneShotSound(97);
-                    peititionKing.SetActive(true);
+                    petitionKing.SetActive(true);
                 }
 
                 if (corona1Done && corona2Done && corona3Done)
