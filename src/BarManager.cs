@@ -126,7 +126,7 @@ public class BarManager : MonoBehaviour
     private bool money2Out;
     private bool money3Out;
 
-    private bool contableDOne;
+    private bool contableDone;
     private bool codeDone;
     private bool contable2Done;
 
@@ -139,7 +139,7 @@ public class BarManager : MonoBehaviour
     private GameObject porta1;
     private GameObject porta2;
     private GameObject random2;
-    private GameObject collidercasino;
+    private GameObject colliderCasino;
 
     //slots
 
@@ -149,7 +149,7 @@ public class BarManager : MonoBehaviour
     private bool maquinaDone;
     private bool money4Out;
     private bool money5Out;
-    private bool fishcas1Out;
+    private bool fichas1Out;
     private bool fichas2Out;
     private bool fichas3Out;
     private bool fichas4Out;
@@ -601,7 +601,7 @@ public class BarManager : MonoBehaviour
 
         // Some flags are stored inverted. For these, a saved 1 leaves the field false, which means
         // the item is on display and can be picked up. A saved 0 or a missing key means it is
-        // already taken or not yet revealed. The same applies to fishcas1Out to fichas4Out,
+        // already taken or not yet revealed. The same applies to fichas1Out to fichas4Out,
         // pelucheOut, rellenoOut, money6Out, money7Out, money8Out, fichaVipOut, conejoRojo1Out,
         // rataOut, money14Out to money16Out, imanOut, gatoOut and money18Out to money20Out.
         money1Out = true;
@@ -637,10 +637,10 @@ public class BarManager : MonoBehaviour
             money3Out = true;
         }
 
-        contableDOne = false;
+        contableDone = false;
         if (PlayerPrefs.GetInt("contableDOne") == 1)
         {
-            contableDOne = true;
+            contableDone = true;
         }
 
         codeDone = false;
@@ -692,10 +692,10 @@ public class BarManager : MonoBehaviour
             money5Out = true;
         }
 
-        fishcas1Out = true;
+        fichas1Out = true;
         if (PlayerPrefs.GetInt("fishcas1Out") == 1)
         {
-            fishcas1Out = false;
+            fichas1Out = false;
         }
 
         fichas2Out = true;
@@ -1073,7 +1073,7 @@ public class BarManager : MonoBehaviour
                 porta1 = actualScenario.transform.GetChild(6).gameObject;
                 porta2 = actualScenario.transform.GetChild(5).gameObject;  
                 random2= actualScenario.transform.GetChild(7).gameObject;
-                collidercasino = actualScenario.transform.GetChild(0).gameObject;
+                colliderCasino = actualScenario.transform.GetChild(0).gameObject;
 
                 if (money2Out)
                 {
@@ -1091,10 +1091,10 @@ public class BarManager : MonoBehaviour
                     colliderCode.SetActive(false);
                     porta1.SetActive(false);
                     porta2.SetActive(true);
-                    collidercasino.SetActive(true);
+                    colliderCasino.SetActive(true);
                 }
 
-                if (contable2Done && contableDOne)
+                if (contable2Done && contableDone)
                 {
                     colliderContable.SetActive(false);
                 }
@@ -1124,7 +1124,7 @@ public class BarManager : MonoBehaviour
                 if (imanDone)
                 {
                     colliderIman.SetActive(false); 
-                    if (!fishcas1Out)
+                    if (!fichas1Out)
                     {
                         fichas1.SetActive(true);
                     } 
@@ -1726,7 +1726,7 @@ public class BarManager : MonoBehaviour
                 imanDone = true;
                 PlayerPrefs.SetInt("imanDone", 1);
                 colliderIman.SetActive(false);
-                fishcas1Out = false;
+                fichas1Out = false;
                 PlayerPrefs.SetInt("fishcas1Out", 1);
                 fichas1.SetActive(true);
                 AudioMar.myAudio.PlayOneShotSound(9);
@@ -1832,7 +1832,7 @@ public class BarManager : MonoBehaviour
             colliderCode.SetActive(false);
             porta1.SetActive(false);
             porta2.SetActive(true);
-            collidercasino.SetActive(true);
+            colliderCasino.SetActive(true);
             codeDone = true;
             PlayerPrefs.SetInt("codeDone", 1);
             AudioMar.myAudio.PlayOneShotSound(58);
@@ -2325,7 +2325,7 @@ public class BarManager : MonoBehaviour
                     // chips were sold at once or across several sales.
                     if (goldCounter == 9 * 10)
                     {
-                        contableDOne = true;
+                        contableDone = true;
                         PlayerPrefs.SetInt("contableDOne", 1);
                     }
                 }
@@ -2340,14 +2340,14 @@ public class BarManager : MonoBehaviour
                         PlayerPrefs.SetInt("contable2Done", 1);
                         DeleteObject(26);
                     }
-                    else if (!contableDOne)
+                    else if (!contableDone)
                     {
                         petitionContable.SetActive(true);
                         AudioMar.myAudio.PlayOneShotSound(69);
                     }
                 }
 
-                if (contable2Done && contableDOne)
+                if (contable2Done && contableDone)
                 {
                     colliderContable.SetActive(false);
                 }
@@ -2532,7 +2532,7 @@ public class BarManager : MonoBehaviour
                 {
                     case "fichas1":
                         fichasCounter += 4;
-                        fishcas1Out=true;
+                        fichas1Out=true;
                         PlayerPrefs.SetInt("fishcas1Out",0);
                         fichas1.SetActive(false);
                         break;
@@ -2838,7 +2838,7 @@ public class BarManager : MonoBehaviour
                     }
                     else
                     {
-                        squareObjectSprite3[locationFichas].sprite = null;;
+                        squareObjectSprite3[locationFichas].sprite = null;
 
                     }
                 }
