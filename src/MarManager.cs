@@ -2576,9 +2576,9 @@ public class MarManager : MonoBehaviour
                 AudioMar.myAudio.PlayOneShotSound(19);
                 break;
 
-            // 122 + 30 is 152, the placement id of the end-scene tele, after 150 for the
-            // potion-scene tele and 151 for the house tele.
-            case 122 + 30:
+            // 152 is the placement id of the end-scene tele, after 150 for the potion-scene tele
+            // and 151 for the house tele.
+            case 152:
                 teleEndOut = false;
                 PlayerPrefs.SetInt("TeleEndOut", 1);
                 colliderEndTV.SetActive(false);
