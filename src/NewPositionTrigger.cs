@@ -32,7 +32,6 @@ public class NewPositionTrigger : MonoBehaviour {
         if (collision.tag == "Player")
         {
             parentScript.playerIn = false;
-            parentScript.playerIn = false;
             pauseButton.transform.GetChild(0).gameObject.SetActive(false);
             isIn = false;
         }

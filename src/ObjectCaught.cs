@@ -140,7 +140,7 @@ public class ObjectCaught : MonoBehaviour
                         case "Cel":
                             managerCel.MultipleObjectCaught(objectNumber);
                             break;
-                        case ("Bar"):
+                        case "Bar":
                             managerBar.MultipleObjectCaught(objectNumber);
                             break;
                         case "Fab":
